@@ -32,13 +32,21 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void StartDealsFiveEachAndShowsPlayerOnesHand () {
+	public void StartDealsFiveEachAndShowsPlayerOnesHandWithTheirFaces () {
 		WWGameController controller = Start();
 		Assert.Equal(2, controller.players.Count);
 		Assert.All(controller.players, player => Assert.Equal(5, player.hand.Count));
 		List<Transform> cards = Children(controller.handPos);
 		Assert.Equal(5, cards.Count);
-		Assert.Equal(controller.players[0].hand, cards.Select(card => card.GetComponent<CardScript>().card));
+		CardInfo info = new CardInfo();
+		for (int i=0; i<5; i++) {
+			Card card = cards[i].GetComponent<CardScript>().card;
+			Assert.Same(controller.players[0].hand[i], card);
+			int id = Enumerable.Range(0, 8).First(n => info.getName(n) == card.getName());
+			Material face = cards[i].GetComponent<Renderer>().materials[2];
+			Assert.Same(card.getMat(), face);
+			Assert.Equal("CardMat0" + (id + 1), face.name);
+		}
 		AssertFifteenCards(controller);
 	}
 
