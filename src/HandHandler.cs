@@ -11,9 +11,9 @@ public class HandHandler : MonoBehaviour {
 		Debug.Log (handCount);
 		for (int i=0; i<handCount; i++) {
 			Transform card;
-			// 9*(i-handCount+1)/40 is integer arithmetic, so with 5 cards the x values are -0, -0,
-			// -0, -0, 0 and they overlap.
-			card = (Transform)Instantiate(cardPrefab, new Vector3(9*(i-handCount+1)/40, -0.4f, 1.0f+i*0.01f), Quaternion.identity);
+			// Cards stand 0.225 apart in x, the last at 0: with 5 cards, x = -0.9, -0.675, -0.45,
+			// -0.225, 0.
+			card = (Transform)Instantiate(cardPrefab, new Vector3(9*(i-handCount+1)/40f, -0.4f, 1.0f+i*0.01f), Quaternion.identity);
 			Debug.Log (i);
 		}
 	}

@@ -125,4 +125,13 @@ public class GameTests {
 		Engine.Frame(null, KeyCode.M);
 		Assert.False(music.mute);
 	}
+
+	[Fact]
+	public void DisplayHandLaysOneUnparentedCloneACardInARow () {
+		WWGameController controller = Start();
+		HandHandler.DisplayHand(controller.players[0].hand, controller.cardPrefab);
+		List<GameObject> clones = Engine.Scene.Where(root => root.name == "Card(Clone)").ToList();
+		Assert.Equal(5, clones.Count);
+		Assert.Equal(5, clones.Select(clone => clone.transform.position.x).Distinct().Count());
+	}
 }
