@@ -55,10 +55,8 @@ public class CardScript : MonoBehaviour {
 				transform.rotation = preRotation;
 			//faceDown
 			} else {
-				// Writes Euler-style numbers straight into quaternion components, so the result is
-				// not a plain 180 degree turn.
-				transform.localRotation = new Quaternion (transform.localRotation.x, 0.0f,
-					transform.localRotation.z + 180.0f, 0.0f);
+				// Turns the card over: half a turn about its own x axis.
+				transform.Rotate (180.0f, 0.0f, 0.0f);
 			}
 			faceDown = !faceDown;
 		}

@@ -71,9 +71,8 @@ public class WWGameController : MonoBehaviour {
 		int count = cardsArr.Length;
 		
 		for (int k=0; k<count; k++) {
-			// Fisher-Yates: r falls in [k, count). Random.value can return 1.0, which would make r
-			// equal count and go out of range.
-			int r = k + (int)(UnityEngine.Random.value * (count - k));
+			// Fisher-Yates: r falls in [k, count).
+			int r = UnityEngine.Random.Range (k, count);
 			Card t = cardsArr[r];
 			cardsArr[r] = cardsArr[k];
 			cardsArr[k] = t;

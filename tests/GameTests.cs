@@ -68,10 +68,14 @@ public class GameTests {
 		WWGameController controller = Start();
 		List<Quaternion> up = Children(controller.handPos).Select(card => card.rotation).ToList();
 		Engine.Frame(null, KeyCode.Space);
-		Assert.All(Children(controller.handPos), card => {
-			Assert.Equal(0.0f, card.rotation.y);
-			Assert.Equal(180.0f, card.rotation.z);
-		});
+		// Face down is face up turned half over about the card's own x axis: up times (1, 0, 0, 0).
+		List<Quaternion> down = Children(controller.handPos).Select(card => card.rotation).ToList();
+		for (int i=0; i<5; i++) {
+			Assert.Equal(up[i].w, down[i].x, 3);
+			Assert.Equal(up[i].z, down[i].y, 3);
+			Assert.Equal(-up[i].y, down[i].z, 3);
+			Assert.Equal(-up[i].x, down[i].w, 3);
+		}
 		Engine.Frame(null, KeyCode.Space);
 		Assert.Equal(up, Children(controller.handPos).Select(card => card.rotation));
 	}

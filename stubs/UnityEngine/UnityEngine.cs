@@ -110,6 +110,17 @@ namespace UnityEngine {
 			}
 		}
 
+		// Turns about the object's own axes: z first, then x, then y, as Euler angles do.
+		public void Rotate (float xAngle, float yAngle, float zAngle) {
+			localRotation = Multiply(localRotation, Multiply(Multiply(Turn(yAngle, 0, 1, 0), Turn(xAngle, 1, 0, 0)), Turn(zAngle, 0, 0, 1)));
+		}
+
+		private static Quaternion Turn (float degrees, float x, float y, float z) {
+			float half = degrees * System.MathF.PI / 360.0f;
+			float sin = System.MathF.Sin(half);
+			return new Quaternion(x * sin, y * sin, z * sin, System.MathF.Cos(half));
+		}
+
 		public Transform GetChild (int index) {
 			return children[index];
 		}
@@ -231,8 +242,10 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		// From 0 up to, not including, 1.
-		public static float value { get { return System.Random.Shared.NextSingle(); } }
+		// From min up to, not including, max.
+		public static int Range (int min, int max) {
+			return System.Random.Shared.Next(min, max);
+		}
 	}
 
 	public class AudioSource : Component {
