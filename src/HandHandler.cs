@@ -10,10 +10,9 @@ public class HandHandler : MonoBehaviour {
 		int handCount = hand.Count;
 		Debug.Log (handCount);
 		for (int i=0; i<handCount; i++) {
-			Transform card;
 			// Cards stand 0.225 apart in x, the last at 0: with 5 cards, x = -0.9, -0.675, -0.45,
 			// -0.225, 0.
-			card = (Transform)Instantiate(cardPrefab, new Vector3(9*(i-handCount+1)/40f, -0.4f, 1.0f+i*0.01f), Quaternion.identity);
+			Instantiate(cardPrefab, new Vector3(9*(i-handCount+1)/40f, -0.4f, 1.0f+i*0.01f), Quaternion.identity);
 			Debug.Log (i);
 		}
 	}
