@@ -30,7 +30,7 @@ public class CardScript : MonoBehaviour {
 	void Start () {
 		
 		//Get the gameController
-		gameController = gameObject.transform.parent.transform.parent.GetComponent<WWGameController>();
+		gameController = transform.parent.parent.GetComponent<WWGameController>();
 		
 		//Track pre-flip position
 		prePosition = transform.position;

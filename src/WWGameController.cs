@@ -102,10 +102,9 @@ public class WWGameController : MonoBehaviour {
 	public void DisplayHand (List<Card> hand) {
 		int handCount = hand.Count;
 		for (int i=0; i<handCount; i++) {
-			Transform card;
-			card = (Transform)Instantiate(cardPrefab, Vector3.zero, handPos.rotation);
+			Transform card = (Transform)Instantiate(cardPrefab, Vector3.zero, handPos.rotation);
 			card.GetComponent<CardScript>().StartCard(hand[i]);
-			card.transform.parent = handPos.transform;
+			card.parent = handPos;
 			// Spreads cards around centre: with 5 cards, x = -0.8, -0.4, 0, 0.4, 0.8, and each is
 			// nudged 0.01 forward in z so they do not overlap.
 			card.localPosition = new Vector3((2*i-handCount+1)/5f, -0.7f, 1.0f+i*0.01f);
