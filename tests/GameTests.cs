@@ -39,10 +39,10 @@ public class GameTests {
 		List<Transform> cards = Children(controller.handPos);
 		Assert.Equal(5, cards.Count);
 		CardInfo info = new CardInfo();
-		for (int i=0; i<5; i++) {
+		for (int i=0; i<cards.Count; i++) {
 			Card card = cards[i].GetComponent<CardScript>().card;
 			Assert.Same(controller.players[0].hand[i], card);
-			int id = Enumerable.Range(0, 8).First(n => info.getName(n) == card.getName());
+			int id = Enumerable.Range(0, info.quantity.Length).First(n => info.getName(n) == card.getName());
 			Material face = cards[i].GetComponent<Renderer>().materials[2];
 			Assert.Same(card.getMat(), face);
 			Assert.Equal("CardMat0" + (id + 1), face.name);
@@ -70,7 +70,7 @@ public class GameTests {
 		Engine.Frame(null, KeyCode.Space);
 		// Face down is face up turned half over about the card's own x axis: up times (1, 0, 0, 0).
 		List<Quaternion> down = Children(controller.handPos).Select(card => card.rotation).ToList();
-		for (int i=0; i<5; i++) {
+		for (int i=0; i<up.Count; i++) {
 			Assert.Equal(up[i].w, down[i].x, 3);
 			Assert.Equal(up[i].z, down[i].y, 3);
 			Assert.Equal(-up[i].y, down[i].z, 3);
